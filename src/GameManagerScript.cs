@@ -179,6 +179,7 @@ public class GameManagerScript : MonoBehaviour {
 		{
 			FindObjectOfType<Timer> ().minutes = 1;
 			FindObjectOfType<Timer> ().seconds = 2;
+			FindObjectOfType<Timer> ().timeOver = false;
 		}
 		GameOver.SetActive (false);
 		Time.timeScale = 0.9999f;

@@ -34,6 +34,7 @@ public class Timer : MonoBehaviour {
 				
 			if (minutes < 0) {
 				timeOver = true;
+				Once = true;
 			}
 
 		} else if (timeOver) {
