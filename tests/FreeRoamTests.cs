@@ -67,23 +67,7 @@ public class FreeRoamTests : PlayerTest
 	{
 		PlayerPrefs.SetFloat("Volume", 0.01f);
 		StartFreeRoam(0);
-		Assert.Equal(0f, AudioListener.volume);
-		Assert.Equal("SoundOff", Get<Image>("MusicButton").sprite.name);
-		Run("click GameManager Music");
-		Assert.Equal(0.5f, AudioListener.volume);
-		Assert.Equal(0.5f, PlayerPrefs.GetFloat("Volume"));
-		Assert.Equal("SoundOn", Get<Image>("MusicButton").sprite.name);
-
-		Run("click GameManager Pause");
-		Assert.Equal(0.00001f, Time.timeScale);
-		Assert.True(Active("Pause"));
-		Run("click GameManager Resume");
-		Assert.Equal(1f, Time.timeScale);
-		Assert.False(Active("Pause"));
-
-		Run("click GameManager RateUs", "click GameManager Camera");
-		Assert.Contains("Application.OpenURL https://play.google.com/store/apps/details?id=com.car.racing.illegal.underground.street.racing3D.simulator", Output.ToString());
-		Assert.Contains("Camera", Output.ToString());
+		ManagerButtons();
 
 		Run("click GameManager Pause", "click GameManager Restart");
 		Assert.Equal("Forest_Scene", Engine.SceneName);

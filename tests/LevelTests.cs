@@ -169,27 +169,9 @@ public class LevelTests : PlayerTest
 	{
 		PlayerPrefs.SetFloat("Volume", 0.005f);
 		StartLevel(1);
-		Assert.Equal(0f, AudioListener.volume);
-		Assert.Equal("SoundOff", Get<Image>("MusicButton").sprite.name);
-		Run("click GameManager Music");
-		Assert.Equal(0.5f, PlayerPrefs.GetFloat("Volume"));
-		Assert.Equal(0.5f, AudioListener.volume);
-		Assert.Equal(0.5f, Get<AudioSource>("Music").volume);
-		Assert.Equal("SoundOn", Get<Image>("MusicButton").sprite.name);
-		Run("click GameManager Music");
-		Assert.Equal(0f, AudioListener.volume);
-
-		Run("click GameManager Pause");
-		Assert.Equal(0.00001f, Time.timeScale);
-		Assert.True(Active("Pause"));
-		Run("click GameManager Resume");
-		Assert.Equal(1f, Time.timeScale);
-		Assert.False(Active("Pause"));
-
-		Run("click GameManager NotificationCloseButton", "click GameManager RateUs", "click GameManager Camera");
+		ManagerButtons();
+		Run("click GameManager NotificationCloseButton");
 		Assert.False(Active("Notification"));
-		Assert.Contains("Application.OpenURL https://play.google.com/store/apps/details?id=com.car.racing.illegal.underground.street.racing3D.simulator", Output.ToString());
-		Assert.Contains("Camera", Output.ToString());
 
 		Run("click GameManager Pause", "click GameManager Restart");
 		Assert.Equal("Levels_Scene", Engine.SceneName);
@@ -203,7 +185,7 @@ public class LevelTests : PlayerTest
 		Assert.False(Active("MainMenuPanel"));
 
 		StartLevel(1);
-		Run("click GameManager MainMenu");
+		Run("click GameManager MainMenu", "wait 0.02");
 		Assert.True(Active("MainMenuPanel"));
 		Assert.False(Active("LevelSelect"));
 	}

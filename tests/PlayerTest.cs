@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 // The engine stand-in is static, like the engine, so tests run one at a time.
@@ -48,6 +49,34 @@ public abstract class PlayerTest : IDisposable
 		Player.Start();
 		Run("click MainMenuScript StartLevelNo " + level, "wait 2");
 		Assert.Equal("Levels_Scene", Engine.SceneName);
+	}
+
+	/// <summary>
+	/// The buttons that both game managers have, from a stored near-silent volume: Music unmutes to
+	/// 0.5 and mutes again, Pause and Resume, Rate Us and Camera.
+	/// </summary>
+	protected void ManagerButtons()
+	{
+		Assert.Equal(0f, AudioListener.volume);
+		Assert.Equal("SoundOff", Get<Image>("MusicButton").sprite.name);
+		Run("click GameManager Music");
+		Assert.Equal(0.5f, PlayerPrefs.GetFloat("Volume"));
+		Assert.Equal(0.5f, AudioListener.volume);
+		Assert.Equal(0.5f, Get<AudioSource>("Music").volume);
+		Assert.Equal("SoundOn", Get<Image>("MusicButton").sprite.name);
+		Run("click GameManager Music");
+		Assert.Equal(0f, AudioListener.volume);
+
+		Run("click GameManager Pause");
+		Assert.Equal(0.00001f, Time.timeScale);
+		Assert.True(Active("Pause"));
+		Run("click GameManager Resume");
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(Active("Pause"));
+
+		Run("click GameManager RateUs", "click GameManager Camera");
+		Assert.Contains("Application.OpenURL https://play.google.com/store/apps/details?id=com.car.racing.illegal.underground.street.racing3D.simulator", Output.ToString());
+		Assert.Contains("Camera", Output.ToString());
 	}
 
 	protected static GameObject Obj(string path)
