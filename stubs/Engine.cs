@@ -44,16 +44,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Load(string sceneName)
 		{
-			foreach (GameObject g in objects)
-			{
-				g.destroyed = true;
-				g.components.ForEach(c => c.destroyed = true);
-			}
-			objects.Clear();
-			invokes.Clear();
-			coroutines.Clear();
-			destroys.Clear();
-			pendingScene = null;
+			EndScene();
 			SceneName = sceneName;
 			Building = true;
 			try
@@ -117,12 +108,8 @@ namespace UnityEngine
 		/// </summary>
 		internal static void Reset()
 		{
+			EndScene();
 			scenes.Clear();
-			objects.Clear();
-			invokes.Clear();
-			coroutines.Clear();
-			destroys.Clear();
-			pendingScene = null;
 			SceneName = "";
 			clock = 0;
 			frame = 0;
@@ -131,6 +118,23 @@ namespace UnityEngine
 			QualitySettings.SetQualityLevel(0, true);
 			Input.EndFrame();
 			Application.Quitting = false;
+		}
+
+		/// <summary>
+		/// Every object, invoke, coroutine and pending destroy or load of the scene is gone.
+		/// </summary>
+		static void EndScene()
+		{
+			foreach (GameObject g in objects)
+			{
+				g.destroyed = true;
+				g.components.ForEach(c => c.destroyed = true);
+			}
+			objects.Clear();
+			invokes.Clear();
+			coroutines.Clear();
+			destroys.Clear();
+			pendingScene = null;
 		}
 
 		internal static void RequestLoad(string sceneName)
