@@ -10,8 +10,10 @@ public class Barrels : MonoBehaviour {
 	{
 		if (col.gameObject.layer == 10)
 		{
-			// Invoke runs on scaled time, and every hit from layer 10 schedules another game over.
-			Invoke ("GameOverDelay", 1.0f);
+			// Invoke runs on scaled time; hits while a game over is pending schedule no other, so
+			// none is left to fire after a revive.
+			if (!IsInvoking ("GameOverDelay"))
+				Invoke ("GameOverDelay", 1.0f);
 		}
 	}
 	

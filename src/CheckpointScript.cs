@@ -28,8 +28,10 @@ public class CheckpointScript : MonoBehaviour
     {
         // Each checkpoint keeps its own chkCount, read from the label when it starts, so the label
         // passes the count on from one checkpoint to the next.
-        if (col.gameObject.tag == "Truck" && RCC_CarControllerV3.driftAngle != 0)
+        // once lets each checkpoint count a single time.
+        if (col.gameObject.tag == "Truck" && RCC_CarControllerV3.driftAngle != 0 && !once)
         {
+            once = true;
             chkCount--;
             checkboxCount.text = chkCount.ToString();
             if (chkCount == 0)

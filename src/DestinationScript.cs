@@ -56,13 +56,13 @@ public class DestinationScript : MonoBehaviour
     {
         if (col.gameObject.tag == "Truck")
         {
+            // A repeat entry while a call is pending schedules no second one.
             if (once1)
             {
-                // Every entry by a "Truck" schedules another call, because no flag guards repeat
-                // entries.
-                Invoke("CallLevelComplete", 2f);
+                if (!IsInvoking("CallLevelComplete"))
+                    Invoke("CallLevelComplete", 2f);
             }
-            else
+            else if (!IsInvoking("CallGameover"))
             {
                 Invoke("CallGameover", 2f);
             }

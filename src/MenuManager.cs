@@ -522,9 +522,9 @@ public class MenuManager : MonoBehaviour {
 
 	public void Quit()
 	{
-		Application.Quit ();
         GoogleMobileAdsScript.Instance.ShowInterstitial();
         GoogleMobileAdsScript.Instance.RequestInterstitial();
+		Application.Quit ();
 
 
     }

@@ -29,8 +29,9 @@ public class WallAnimation : MonoBehaviour {
 		if (col.gameObject.tag == "Player") {
 		
 			anim.enabled = true;
-			// The wall animation runs for 4.4 s after the player enters and then its Animator is
-			// switched off.
+			// The wall animation runs for 4.4 s after the latest entry and then its Animator is
+			// switched off; an earlier entry's wait is dropped.
+			StopAllCoroutines ();
 			StartCoroutine (Wait (4.4f));
 		}
 	}

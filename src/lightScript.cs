@@ -19,9 +19,9 @@ public class lightScript : MonoBehaviour {
 
 		if(Impact)
 		{
-			// The step grows with frame rate. At 60 fps it is 60 × 49 × 0.0001 ≈ 0.29, so
-			// intensity fades from 7 to 0 in about 24 frames.
-			gameObject.GetComponent<Light>().intensity -= (1 / Time.deltaTime) * Sqr * 0.0001f;
+			// The step follows scaled time: 3600 × 49 × 0.0001 ≈ 17.6 a second, so intensity fades
+			// from 7 to 0 in about 0.4 s (24 frames at 60 fps) and holds while paused.
+			gameObject.GetComponent<Light>().intensity -= Time.deltaTime * 3600f * Sqr * 0.0001f;
 			if(gameObject.GetComponent<Light>().intensity <= 0)
 				Destroy(gameObject);
 		}

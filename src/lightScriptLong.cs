@@ -18,9 +18,9 @@ public class lightScriptLong : MonoBehaviour {
 		
 		if(Impact)
 		{
-			// At 60 fps the step is 60 × 25 × 0.00005 = 0.075, so intensity 5 reaches 0 in about
-			// 67 frames.
-			gameObject.GetComponent<Light>().intensity -= (1 / Time.deltaTime) * Sqr * 0.00005f;
+			// The step follows scaled time: 3600 × 25 × 0.00005 = 4.5 a second, so intensity 5
+			// reaches 0 in about 1.1 s (67 frames at 60 fps) and holds while paused.
+			gameObject.GetComponent<Light>().intensity -= Time.deltaTime * 3600f * Sqr * 0.00005f;
 			if(gameObject.GetComponent<Light>().intensity <= 0)
 				Destroy(gameObject);
 		}

@@ -294,6 +294,11 @@ namespace UnityEngine
 			invokes.Add(new Invocation { target = target, method = method, due = clock + delay });
 		}
 
+		internal static bool IsInvoking(MonoBehaviour target, string method)
+		{
+			return invokes.Any(i => i.target == target && i.method == method);
+		}
+
 		/// <summary>
 		/// Runs the routine at once up to its first yield, as Unity does; an inactive object can start
 		/// none.

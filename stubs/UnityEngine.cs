@@ -201,6 +201,11 @@ namespace UnityEngine
 			Engine.Invoke(this, methodName, time);
 		}
 
+		public bool IsInvoking(string methodName)
+		{
+			return Engine.IsInvoking(this, methodName);
+		}
+
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			return Engine.StartCoroutine(this, routine);

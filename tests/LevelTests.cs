@@ -110,7 +110,7 @@ public class LevelTests : PlayerTest
 		Run("drift 15");
 		for (int i = 1; i <= 5; i++)
 		{
-			Run("enter Checkpoint" + i + " Car1");
+			Run("enter Checkpoint" + i + " Car1", "enter Checkpoint" + i + " Car1");
 			Assert.Equal((5 - i).ToString(), Get<Text>("Count").text);
 			Run("wait 2");
 			Assert.True(Active(i < 5 ? "Checkpoint" + (i + 1) : "Finish"));
@@ -123,14 +123,23 @@ public class LevelTests : PlayerTest
 	public void DestinationCompletesOnlyWithAFullBar()
 	{
 		StartLevel(9);
-		Run("enter Destination Car1", "wait 2");
+		Run("enter Destination Car1", "enter Destination Car1", "wait 2");
 		Assert.True(Active("GameOver"));
 		Assert.False(Active("LevelComplete"));
+		Run("click GameManager SpendCoins", "wait 0.1");
+		Assert.False(Active("GameOver"));
 
+		PlayerPrefs.SetInt("Coins", 0);
 		StartLevel(10);
-		Run("drift 30", "wait 2.1", "enter Destination Car1", "wait 2");
+		Run("drift 30", "wait 2.1");
+		// Two of the truck's colliders enter in the same frame.
+		Obj("Destination").SendMessage("OnTriggerEnter", Get<Collider>("Car1"));
+		Obj("Destination").SendMessage("OnTriggerEnter", Get<Collider>("Car1"));
+		Run("wait 2");
 		Assert.True(Active("LevelComplete"));
 		Assert.False(Active("GameOver"));
+		Assert.Equal(500, PlayerPrefs.GetInt("Coins"));
+		Assert.Equal(2, Count("Interstitial shown"));
 	}
 
 	[Fact]
@@ -219,7 +228,9 @@ public class LevelTests : PlayerTest
 
 		Run("hit Barrel Jack", "wait 1.1");
 		Assert.False(Active("GameOver"));
-		Run("hit Barrel Car1", "wait 1");
+		Run("hit Barrel Car1", "hit Barrel Car1", "wait 1");
 		Assert.True(Active("GameOver"));
+		Run("click GameManager SpendCoins", "wait 0.1");
+		Assert.False(Active("GameOver"));
 	}
 }
