@@ -23,7 +23,7 @@ public class loopScript : MonoBehaviour {
 	/// </summary>
 	IEnumerator EffectLoop ()
 	{
-		GameObject effectPlayer = (GameObject)Instantiate (chosenEffect, transform.position, transform.rotation);
+		GameObject effectPlayer = Instantiate (chosenEffect, transform.position, transform.rotation);
 		yield return new WaitForSeconds (loopTimeLimit);
 		Destroy (effectPlayer);
 		PlayEffect ();

@@ -34,9 +34,9 @@ namespace UnityEngine
 			Engine.Destroy(obj, t);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			return Engine.Copy((GameObject)original, position, rotation);
+			return (T)(Object)Engine.Copy((GameObject)(Object)original, position, rotation);
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
