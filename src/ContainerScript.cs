@@ -5,7 +5,7 @@ using UnityEngine.UI;
 public class ContainerScript : MonoBehaviour {
 
 	public GameObject jeckContainer;
-	private Animator animm; // animator variable
+	private Animator animator;
 	public GameObject forkLift;
 	private bool jeckDown;
 	public GameObject stop;
@@ -14,7 +14,7 @@ public class ContainerScript : MonoBehaviour {
 	void Start () {
 		// The Animator is found by hierarchy position: the sixth child of the forklift's first
 		// child.
-		animm = forkLift.gameObject.transform.GetChild(0).gameObject.transform.GetChild(5).gameObject.GetComponent<Animator>();
+		animator = forkLift.transform.GetChild(0).GetChild(5).GetComponent<Animator>();
 	}
 	void OnTriggerEnter(Collider col)
 	{
@@ -28,7 +28,7 @@ public class ContainerScript : MonoBehaviour {
 				// Destroy waits until the end of the frame, so the Play call below still runs. The
 				// active check lets this fire only once.
 				Destroy (gameObject);
-				animm.Play("JeckUp");
+				animator.Play("JeckUp");
 			}
 		}
 		

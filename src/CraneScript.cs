@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 public class CraneScript : MonoBehaviour {
 	
-	private Animator animm; // animator variable
+	private Animator animator;
 	public GameObject crane;
 
 	
@@ -12,15 +12,15 @@ public class CraneScript : MonoBehaviour {
 	void Start () {
 		// The Animator sits on the second child of the crane's first child, and its state names
 		// must match craneUp and craneDown.
-		animm = crane.gameObject.transform.GetChild(0).gameObject.transform.GetChild(1).gameObject.GetComponent<Animator>();
+		animator = crane.transform.GetChild(0).GetChild(1).GetComponent<Animator>();
 	}
 	public void upCrane()
 	{
-		animm.Play("craneUp");
+		animator.Play("craneUp");
 	}
 	public void downCrane()
 	{
-		animm.Play("craneDown");
+		animator.Play("craneDown");
 	}
 
 }
