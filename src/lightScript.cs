@@ -8,7 +8,7 @@ public class lightScript : MonoBehaviour {
 	void Start () 
 	{
 		Impact = true;
-		gameObject.GetComponent<Light>().intensity = (7);
+		gameObject.GetComponent<Light>().intensity = 7;
 		// Sqr is intensity squared with its sign kept, so 7 gives 49.
 		Sqr = gameObject.GetComponent<Light> ().intensity * gameObject.GetComponent<Light> ().intensity * (gameObject.GetComponent<Light> ().intensity < 0 ? -1 : 1);
 	}

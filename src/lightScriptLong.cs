@@ -8,7 +8,7 @@ public class lightScriptLong : MonoBehaviour {
 	void Start () 
 	{
 		Impact = true;
-		gameObject.GetComponent<Light>().intensity = (5);
+		gameObject.GetComponent<Light>().intensity = 5;
 		Sqr = gameObject.GetComponent<Light> ().intensity * gameObject.GetComponent<Light> ().intensity * (gameObject.GetComponent<Light> ().intensity < 0 ? -1 : 1);
 	}
 	
