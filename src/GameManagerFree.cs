@@ -13,8 +13,8 @@ public class GameManagerFree : MonoBehaviour {
 
 	public Sprite s1, s2;
 	public Button Music_btn;
-	private int n;
-	private int i;
+	private int unlockedLevel;
+	private int playedLevel;
 	private bool soundMute;
 	private bool once;
 	private RCC_Demo temp;
@@ -25,11 +25,11 @@ public class GameManagerFree : MonoBehaviour {
 	void Awake(){
 		// Car is stored 1-based, so the default of 1 picks Vehicles[0]. The stored value must not
 		// exceed the array length.
-		int n = PlayerPrefs.GetInt ("Car", 1);
-		n--;
-		Vehicles[n].SetActive(true);
+		int vehicle = PlayerPrefs.GetInt ("Car", 1);
+		vehicle--;
+		Vehicles[vehicle].SetActive(true);
 		RCC_Settings.instance.controllerType = RCC_Settings.ControllerType.Mobile;
-		Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[n].transform;
+		Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
 		// Moves the controller instance to the first spawn point.
 		RCC_CarControllerV3.Instance.transform.position=Pos[0].transform.position;
 		RCC_CarControllerV3.Instance.transform.rotation=Pos[0].transform.rotation;

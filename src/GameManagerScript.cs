@@ -14,8 +14,8 @@ public class GameManagerScript : MonoBehaviour {
 	
 	public Sprite s1, s2;
 	public Button Music_btn;
-	private int n;
-	private int i;
+	private int unlockedLevel;
+	private int playedLevel;
 	private bool soundMute;
 	private bool once;
 	private RCC_Demo temp;
@@ -34,10 +34,10 @@ public class GameManagerScript : MonoBehaviour {
 		coinsText.text = PlayerPrefs.GetInt ("Coins", 0).ToString();
 		RCC_Settings.instance.behaviorType = RCC_Settings.BehaviorType.Drift;
 		Instance = this;
-		// n is the highest unlocked level and i the level being played. Both are 1-based and read
-		// once per scene.
-		n = PlayerPrefs.GetInt ("jeepLevelCompleted", 1);
-		i = PlayerPrefs.GetInt ("Level", 1);
+		// unlockedLevel is the highest unlocked level and playedLevel the one being played. Both
+		// are 1-based and read once per scene.
+		unlockedLevel = PlayerPrefs.GetInt ("jeepLevelCompleted", 1);
+		playedLevel = PlayerPrefs.GetInt ("Level", 1);
 		if (PlayerPrefs.GetFloat ("Volume", 0.5f) <= 0.01f)
 		{
 			Music_btn.image.sprite = s2;
@@ -85,8 +85,8 @@ public class GameManagerScript : MonoBehaviour {
 		Time.timeScale = 0.00001f;
 		// Unlocks the next level only when playing the highest unlocked one, and only once per
 		// scene. Playing level 3 with 3 unlocked stores 4.
-		if (n <= i && !once) {
-			PlayerPrefs.SetInt ("jeepLevelCompleted", ++i);
+		if (unlockedLevel <= playedLevel && !once) {
+			PlayerPrefs.SetInt ("jeepLevelCompleted", ++playedLevel);
 			once = true;
 		}
 		LevelComplete.gameObject.SetActive (true);

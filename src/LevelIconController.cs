@@ -4,16 +4,16 @@ using UnityEngine.UI;
 
 public class LevelIconController : MonoBehaviour {
 	public int level;
-	private int n;
+	private int unlockedLevel;
 	
 	void Start () {
-		n = PlayerPrefs.GetInt ("jeepLevelCompleted", 1);
+		unlockedLevel = PlayerPrefs.GetInt ("jeepLevelCompleted", 1);
 	}
 	
 	void Update () {
-		// Unlock state is read once in Start. Levels up to n get an enabled button and have their
-		// first child hidden.
-		if (level <= n) {
+		// Unlock state is read once in Start. Levels up to unlockedLevel get an enabled button and
+		// have their first child hidden.
+		if (level <= unlockedLevel) {
 			if (GetComponent<Button>().enabled == false)
 				GetComponent<Button> ().enabled = true;
 			if (transform.childCount > 0)

@@ -24,11 +24,11 @@ public class LevelManager : MonoBehaviour
     {
         // "Car" is stored 1-based, so car 1 is Vehicles[0]; with no saved value the default of 1
         // picks the first car.
-        int _vehicle = PlayerPrefs.GetInt("Car",1)-1;
+        int vehicle = PlayerPrefs.GetInt("Car",1)-1;
         
         // Activation happens here in Awake, before RCC_CarControllerV3.Instance is read in the
         // branches below.
-        Vehicles[_vehicle].SetActive(true);
+        Vehicles[vehicle].SetActive(true);
         
         tEffect = FindObjectOfType<TypeWriterEffect>();
         // "Level" n uses index n - 1 in Levels, Pos and timer. A value outside 1 to 12, including
@@ -36,7 +36,7 @@ public class LevelManager : MonoBehaviour
         // keep their scene defaults.
         if (PlayerPrefs.GetInt("Level") == 1)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Levels[0].gameObject.SetActive(true);
             
             // Moves whichever car RCC_CarControllerV3.Instance refers to, which is expected to be
@@ -50,7 +50,7 @@ public class LevelManager : MonoBehaviour
         }
         else if(PlayerPrefs.GetInt("Level") == 2)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Levels[1].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[1].transform.position;
             RCC_CarControllerV3.Instance.transform.rotation = Pos[1].transform.rotation;
@@ -61,7 +61,7 @@ public class LevelManager : MonoBehaviour
         {
             // Rain is enabled only for levels 3, 5, 7, 10 and 12.
             Rain.SetActive(true);
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Levels[2].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[2].transform.position;
             RCC_CarControllerV3.Instance.transform.rotation = Pos[2].transform.rotation;
@@ -70,7 +70,7 @@ public class LevelManager : MonoBehaviour
         }
         else if(PlayerPrefs.GetInt("Level") == 4)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Levels[3].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[3].transform.position;
             RCC_CarControllerV3.Instance.transform.rotation = Pos[3].transform.rotation;
@@ -79,7 +79,7 @@ public class LevelManager : MonoBehaviour
         }
         else if(PlayerPrefs.GetInt("Level") == 5)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Rain.SetActive(true);
             Levels[4].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[4].transform.position;
@@ -89,7 +89,7 @@ public class LevelManager : MonoBehaviour
         }
         else if(PlayerPrefs.GetInt("Level") == 6)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Levels[5].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[5].transform.position;
             RCC_CarControllerV3.Instance.transform.rotation = Pos[5].transform.rotation;
@@ -98,7 +98,7 @@ public class LevelManager : MonoBehaviour
         }
         else if(PlayerPrefs.GetInt("Level") == 7)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Rain.SetActive(true);
             Levels[6].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[6].transform.position;
@@ -108,7 +108,7 @@ public class LevelManager : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Level") == 8)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Levels[7].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[7].transform.position;
             RCC_CarControllerV3.Instance.transform.rotation = Pos[7].transform.rotation;
@@ -117,7 +117,7 @@ public class LevelManager : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Level") == 9)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Levels[8].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[8].transform.position;
             RCC_CarControllerV3.Instance.transform.rotation = Pos[8].transform.rotation;
@@ -126,7 +126,7 @@ public class LevelManager : MonoBehaviour
         }
         else if(PlayerPrefs.GetInt("Level") ==10)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Rain.SetActive(true);
             Levels[9].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[9].transform.position;
@@ -136,7 +136,7 @@ public class LevelManager : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Level") == 11)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Levels[10].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[10].transform.position;
             RCC_CarControllerV3.Instance.transform.rotation = Pos[10].transform.rotation;
@@ -145,7 +145,7 @@ public class LevelManager : MonoBehaviour
         }
         else if (PlayerPrefs.GetInt("Level") == 12)
         {
-            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[_vehicle].transform;
+            Cameramain.GetComponent<RCC_Camera>().playerCar = Vehicles[vehicle].transform;
             Rain.SetActive(true);
             Levels[11].gameObject.SetActive(true);
             RCC_CarControllerV3.Instance.transform.position = Pos[11].transform.position;

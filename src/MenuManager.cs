@@ -51,7 +51,7 @@ public class MenuManager : MonoBehaviour {
 	public Toggle Steering_Toggle;
 	public Toggle Tilt_Toggle;
 	public Toggle Arrow_Toggle;
-	Vector3 temp;
+	Vector3 personStartPosition;
 	bool music;
     bool corutine;
 
@@ -75,7 +75,7 @@ public class MenuManager : MonoBehaviour {
 
         // Remembers where the person starts so CloseVehiclePanel can put them back in the same
         // spot.
-        temp = person.transform.position;
+        personStartPosition = person.transform.position;
 
         coins.text = PlayerPrefs.GetInt("Coins", 0).ToString();
 
@@ -395,8 +395,8 @@ public class MenuManager : MonoBehaviour {
         
 		// Price comes from the text of the object named VehiclePrice and must be a plain integer.
 		// GameObject.Find sees only active objects.
-		int availPreyPrice = int.Parse (GameObject.Find ("VehiclePrice").GetComponentInChildren<Text> ().text);
-        if ( PlayerPrefs.GetInt("Coins", 0) < availPreyPrice)
+		int vehiclePrice = int.Parse (GameObject.Find ("VehiclePrice").GetComponentInChildren<Text> ().text);
+        if ( PlayerPrefs.GetInt("Coins", 0) < vehiclePrice)
         {
 			UnsuffiecentBalance.gameObject.SetActive (true);
 			// Invoke finds methods by name, so renaming OffText1 stops the message from hiding.
@@ -404,7 +404,7 @@ public class MenuManager : MonoBehaviour {
         }
         else
         {
-            PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) - availPreyPrice);
+            PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins", 0) - vehiclePrice);
             // The key is the vehicle's parent name, the same key UnlockWeapons checks at start.
             PlayerPrefs.SetString(buyButton.transform.parent.gameObject.name, "Unlocked");
             coins.text = PlayerPrefs.GetInt("Coins", 0).ToString();
@@ -443,7 +443,7 @@ public class MenuManager : MonoBehaviour {
         person.SetActive (true);
         
         innerPanels[CarScript.carNo].SetActive(false); 
-        person.transform.position = temp;
+        person.transform.position = personStartPosition;
         personCamera.SetActive (true);
         cf2Canvas.SetActive (true);
     }
